@@ -1,0 +1,80 @@
+using System;
+
+namespace Sh3Gen2.Foundation.Containers
+{
+	public class CSafeCollection : CSortedCollection, Containers.ISafeCollectionItem
+	{
+		#region Class Members
+		protected string m_Key;
+		#endregion
+		
+		#region Class Properties
+		public string Key
+		{
+			get
+			{
+				return m_Key;
+			}
+		}
+		#endregion
+		
+		#region Class Constructor
+		public CSafeCollection()
+		{
+			m_Key = System.Guid.NewGuid().ToString();
+		}
+		
+		public CSafeCollection(string Key)
+		{
+			m_Key = Key;
+		}
+		#endregion
+
+		#region Method detailAdd
+		public int Add(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item)
+		{
+			return add(Item, Item.Key);
+		}
+		#endregion
+		
+		#region Method detailInsert
+		public void Insert(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item, int Index)
+		{
+			insert(Index, Item, Item.Key);
+		}
+		#endregion
+		
+		#region Method detailRemove
+		public void Remove(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item)
+		{
+			remove(Item);
+		}
+		#endregion
+		
+		#region Method detailItem
+		public object Item(string Key)
+		{
+			return item(Key);
+		}
+		
+		public object Item(int Index)
+		{
+			return item(Index);
+		}
+		#endregion
+		
+		#region Method detailContains
+		public bool Contains(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item)
+		{
+			return contains(Item);
+		}
+		#endregion
+
+		#region Method detailIndexOf
+		public int IndexOf(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item)
+		{
+			return indexOf(Item);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,137 @@
+using System;
+using System.Collections;
+
+namespace Sh3Gen2.Foundation.Containers
+{
+	public abstract class CSortedCollection : CollectionBase
+	{
+		#region Class Members
+		private SortedList m_List = new SortedList();
+		#endregion
+		
+		#region Class Constructor
+		public CSortedCollection(){}
+		#endregion
+
+		#region Method detailGetKeyList
+		public System.Collections.IList GetKeyList()
+		{
+			return m_List.GetKeyList();
+		}
+		#endregion
+
+		#region Method detailRemoveAtKey
+		public void RemoveAtKey(string Key)
+		{
+			int index = (int)m_List[Key];
+			
+			m_List.Remove(Key);
+			List.RemoveAt(index);
+			
+			decrease(index);
+		}
+		#endregion
+		
+		#region Method detailRemoveAtIndex
+		public void RemoveAtIndex(int Index)
+		{
+			m_List.RemoveAt(m_List.IndexOfValue(Index));
+			List.RemoveAt(Index);
+			
+			decrease(Index);
+		}
+		#endregion
+
+		#region Method detailIndexOf
+		public int IndexOf(string Key)
+		{
+			return List.IndexOf(List[(int)m_List[Key]]);
+		}
+		#endregion
+		
+		#region Methods detailDecreaseItems detailIncreaseItems
+		private void decrease(int Index)
+		{
+			System.Collections.IList values = m_List.GetValueList();
+			
+			for (int i = 0; i < m_List.Count; i++)
+			{
+				if ((int)values[i] >= Index)
+				{
+					m_List.SetByIndex(m_List.IndexOfValue(values[i]), (int)values[i]-1);
+				}
+			}
+		}
+		
+		private void increase(int Index)
+		{
+			System.Collections.IList values = m_List.GetValueList();
+			
+			for (int i = 0; i < m_List.Count; i++)
+			{
+				if ((int)values[i] >= Index)
+				{
+					m_List.SetByIndex(m_List.IndexOfValue(values[i]), (int)values[i]+1);
+				}
+			}
+		}
+		#endregion
+		
+		#region Method protectedAdd
+		protected int add(object Item, string Key)
+		{
+			m_List.Add(Key, List.Add(Item));
+			
+			return (int)m_List[Key];
+		}
+		#endregion
+		
+		#region Method protectedInsert
+		protected void insert(int Index, object Item, string Key)
+		{
+			increase(Index);
+
+			m_List.Add(Key, Index);
+			List.Insert(Index, Item);
+		}
+		#endregion
+		
+		#region Method protectedRemove
+		protected void remove(object Item)
+		{
+			int index = m_List.IndexOfValue(List.IndexOf(Item));
+			
+			m_List.RemoveAt(m_List.IndexOfValue(List.IndexOf(Item)));
+			List.Remove(Item);
+			
+			decrease(index);
+		}
+		#endregion
+
+		#region Method protectedIndexOf
+		protected int indexOf(object Item)
+		{
+			return List.IndexOf(Item);
+		}
+		#endregion
+		
+		#region Method protectedContains
+		protected bool contains(object Item)
+		{
+			return List.Contains(Item);
+		}
+		#endregion
+
+		#region Method protectedItem
+		protected object item(string Key)
+		{
+			return List[(int)m_List[Key]];
+		}
+		
+		protected object item(int Index)
+		{
+			return List[Index];
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,10 @@
+namespace Sh3Gen2.Foundation.Containers
+{
+	public interface ISafeCollectionItem
+	{
+		string		Key
+		{
+			get;
+		}
+	}
+}
