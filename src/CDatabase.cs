@@ -1,8 +1,5 @@
 using Sh3Gen2.Database.Campaign;
 using Sh3Gen2.Database.Dictionary;
-using Sh3Gen2.Database.Sh3Gen;
-using Sh3Gen2.Database.Sh3Maps;
-using Sh3Gen2.Database.Sh3Patrol;
 using Sh3Gen2.Database.World;
 
 namespace Sh3Gen2.Database

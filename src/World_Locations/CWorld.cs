@@ -1,5 +1,8 @@
 using Sh3Gen2.Database.World;
+using Sh3Gen2.Database.World.Files;
+using Sh3Gen2.Database.Campaign;
 using Sh3Gen2.Database.Dictionary;
+using Sh3Gen2.Database.Dictionary.Files;
 using Sh3Gen2.Database.Units;
 using Sh3Gen2.Services;
 
@@ -7,6 +10,24 @@ namespace Sh3Gen2.Database.World
 {
 	public abstract partial class CWorld
 	{
+		/// <summary>
+		/// Loads the theaters of the period with their quadrants, locations and convoy names, and the cartographic names.
+		/// </summary>
+		protected static void initialize(CPeriod Period)
+		{
+			CTheatersFile TheatersFile = new CTheatersFile(Period.BeginDate.ToString(), Period.Folder + @"\" + Period.BeginDate.ToString() + "." + CTheatersFile.Extension);
+			Theaters = TheatersFile.Property_Theaters;
+			
+			foreach (CTheater t in Theaters)
+			{
+				CNamesCollectionFile ConvoysFile = new CNamesCollectionFile(t.Key + ".names", Period.Folder_Names_Convoys + @"\" + t.Key + "." + CNamesCollectionFile.Extension);
+				t.Convoys = ConvoysFile.Property_NamesCollection;
+			}
+			
+			CNamesCollectionFile CartographicFile = new CNamesCollectionFile("Cartographic.names", CConfiguration.Sh3GenDictionaryFolder + @"\Cartographic." + CNamesCollectionFile.Extension, true);
+			CartographicNames = CartographicFile.Property_NamesCollection;
+		}
+		
 		public static void Debug()
 		{
 			foreach (CTheater t in Theaters)

@@ -1,7 +1,6 @@
 using System;
 using Sh3Gen2.Foundation.Types;
 using Sh3Gen2.Database.Campaign;
-using Sh3Gen2.Database.Campaign.Definitions;
 using Sh3Gen2.Database.Units;
 using Sh3Gen2.Database.World;
 using Sh3Gen2.Foundation.Geometry;

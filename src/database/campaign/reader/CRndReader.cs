@@ -156,7 +156,7 @@ namespace Sh3Gen2.Database.Campaign.Reader
                             if (isLong)
                                 if (isLat)
                                 {
-                                    group.Waypoints.Add(new CWaypoint(
+                                    group.Waypoints.Add(new Sh3Gen2.Database.Units.CWaypoint(
 										waypoint_index.ToString(),
                                         new C2dPoint(
                                             waypoint_long,

@@ -4,7 +4,6 @@ namespace Sh3Gen2.Database.Campaign
 
 	using Sh3Gen2.Services;
 	using Sh3Gen2.Foundation.Types;
-	using Sh3Gen2.Foundation.Encryption;
 	using Sh3Gen2.Foundation.Files;
 	using Sh3Gen2.Foundation.Containers;
 	using Sh3Gen2.Database.Campaign.Files;

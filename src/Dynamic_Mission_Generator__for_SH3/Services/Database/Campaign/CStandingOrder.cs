@@ -3,7 +3,6 @@ namespace Sh3Gen2.Database.Campaign
 	using System;
 
 	using Sh3Gen2.Database.Campaign.Files;
-	using Sh3Gen2.Foundation.Emulation;
 	using Sh3Gen2.Foundation.Files;
 	using Sh3Gen2.Foundation.Containers;
 	using Sh3Gen2.Foundation.Data;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using Sh3Gen2.Foundation.Files;
 using Sh3Gen2.Database.World;
+using Sh3Gen2.Foundation.Geometry;
 
 namespace Sh3Gen2.Database.World.Files
 {
@@ -17,6 +18,13 @@ namespace Sh3Gen2.Database.World.Files
         public static string Tag_Theaters = "Theaters";
         public static string Tag_Theater = "Theater";
         public static string Tag_Intelligence= "Intelligence";
+        public static string Tag_Quadrant = "Quadrant";
+        public static string Tag_Location = "Location";
+        public static string Tag_Rectangle = "Rectangle";
+        public static string Tag_Left = "Left";
+        public static string Tag_Lower = "Lower";
+        public static string Tag_Right = "Right";
+        public static string Tag_Upper = "Upper";
 
         protected FileInfo m_File;
         public FileInfo File
@@ -60,6 +68,18 @@ namespace Sh3Gen2.Database.World.Files
 						__Intelligence_Node = __Theater_Node.SelectSingleNode(Tag_Intelligence);
 						Intelligence = Double.Parse(__Intelligence_Node.InnerText);
 						__Theater.IntelligenceLevel = Intelligence;
+
+                    foreach (XmlNode __Quadrant_Node in __Theater_Node.SelectNodes(Tag_Quadrant))
+                    {
+                        CQuadrant __Quadrant = new CQuadrant(((XmlElement)__Quadrant_Node).GetAttribute(Tag_Key), ((XmlElement)__Quadrant_Node).GetAttribute(Tag_Key));
+                        readRectangles(__Quadrant_Node, __Quadrant);
+                        __Theater.AddQuadrant(__Quadrant);
+                    }
+                    foreach (XmlNode __Location_Node in __Theater_Node.SelectNodes(Tag_Location))
+                    {
+                        CLocation __Location = new CLocation(((XmlElement)__Location_Node).GetAttribute(Tag_Key), ((XmlElement)__Location_Node).GetAttribute(Tag_Key), __Theater);
+                        readRectangles(__Location_Node, __Location);
+                    }
                     Theaters.Add(__Theater);
                 }
                 return Theaters;
@@ -84,10 +104,52 @@ namespace Sh3Gen2.Database.World.Files
 					__Intelligence_Node = m_XmlDocument.CreateNode( XmlNodeType.Element, Tag_Intelligence, null );
 					__Intelligence_Node.InnerText = Theater.IntelligenceLevel.ToString();
 					__Theater_Node.AppendChild(__Intelligence_Node);
+
+					foreach (CQuadrant Quadrant in Theater.Quadrants)
+					{
+						__Theater_Node.AppendChild(writeArea(Tag_Quadrant, Quadrant));
+					}
+					foreach (CLocation Location in Theater.Locations)
+					{
+						__Theater_Node.AppendChild(writeArea(Tag_Location, Location));
+					}
 					
 					__Theaters_Node.AppendChild(__Theater_Node);
                 }
             }
+        }
+
+        /// <summary>
+        /// Reads the rectangles of a quadrant or location, corners in SH3 map metres.
+        /// </summary>
+        protected void readRectangles(XmlNode Node, CArea Area)
+        {
+            foreach (XmlElement __Rectangle_Element in Node.SelectNodes(Tag_Rectangle))
+            {
+                Area.Rectangles.Add(new CRectangle(Area.Key + " " + (Area.Rectangles.Count + 1).ToString(),
+                    new C2dPoint(Double.Parse(__Rectangle_Element.GetAttribute(Tag_Left)), Double.Parse(__Rectangle_Element.GetAttribute(Tag_Lower))),
+                    new C2dPoint(Double.Parse(__Rectangle_Element.GetAttribute(Tag_Right)), Double.Parse(__Rectangle_Element.GetAttribute(Tag_Upper)))));
+            }
+        }
+
+        /// <summary>
+        /// Writes a quadrant or location with its rectangles.
+        /// </summary>
+        protected XmlNode writeArea(string Tag, CArea Area)
+        {
+            XmlElement __Area_Element = m_XmlDocument.CreateElement(Tag);
+            __Area_Element.SetAttribute(Tag_Key, Area.Key);
+
+            foreach (CRectangle Rectangle in Area.Rectangles)
+            {
+                XmlElement __Rectangle_Element = m_XmlDocument.CreateElement(Tag_Rectangle);
+                __Rectangle_Element.SetAttribute(Tag_Left, Rectangle.LeftLower.Longitude.ToString());
+                __Rectangle_Element.SetAttribute(Tag_Lower, Rectangle.LeftLower.Latitude.ToString());
+                __Rectangle_Element.SetAttribute(Tag_Right, Rectangle.RightUpper.Longitude.ToString());
+                __Rectangle_Element.SetAttribute(Tag_Upper, Rectangle.RightUpper.Latitude.ToString());
+                __Area_Element.AppendChild(__Rectangle_Element);
+            }
+            return __Area_Element;
         }
 
         public bool Save()
