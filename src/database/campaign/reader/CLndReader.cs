@@ -47,7 +47,7 @@ namespace Sh3Gen2.Database.Campaign.Reader
             {
                 if (b[l] == "[Unit " + b_index.ToString() + "]")
                 {
-                    while (b[l + 1] != "[Unit " + (b_index + 1).ToString() + "]" && l + 2 < b.GetLength(0))
+                    while (l + 2 < b.GetLength(0) && b[l + 1] != "[Unit " + (b_index + 1).ToString() + "]")
                     {
                         string name;
                         string obj_class;

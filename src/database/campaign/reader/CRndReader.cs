@@ -131,7 +131,7 @@ namespace Sh3Gen2.Database.Campaign.Reader
 
                     // waypoints
                     int waypoint_index = 1;
-                    while (b[l + 1] != "[RndGroup " + (b_index + 1).ToString() + "]" && l + 2 < b.GetLength(0))
+                    while (l + 2 < b.GetLength(0) && b[l + 1] != "[RndGroup " + (b_index + 1).ToString() + "]")
                     {
                         if (b[l] == "[RndGroup " + b_index.ToString() + ".Waypoint " + waypoint_index.ToString() + "]")
                         {
