@@ -58,7 +58,7 @@ namespace Sh3Gen2.Foundation.Containers
 			{
 				if ((int)values[i] >= Index)
 				{
-					m_List.SetByIndex(m_List.IndexOfValue(values[i]), (int)values[i]-1);
+					m_List.SetByIndex(i, (int)values[i]-1);
 				}
 			}
 		}
@@ -71,7 +71,7 @@ namespace Sh3Gen2.Foundation.Containers
 			{
 				if ((int)values[i] >= Index)
 				{
-					m_List.SetByIndex(m_List.IndexOfValue(values[i]), (int)values[i]+1);
+					m_List.SetByIndex(i, (int)values[i]+1);
 				}
 			}
 		}
@@ -99,7 +99,7 @@ namespace Sh3Gen2.Foundation.Containers
 		#region Method protectedRemove
 		protected void remove(object Item)
 		{
-			int index = m_List.IndexOfValue(List.IndexOf(Item));
+			int index = List.IndexOf(Item);
 			
 			m_List.RemoveAt(m_List.IndexOfValue(List.IndexOf(Item)));
 			List.Remove(Item);

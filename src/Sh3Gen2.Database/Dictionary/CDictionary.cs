@@ -293,7 +293,7 @@ namespace Sh3Gen2.Database.Dictionary
 		{
 			string name;
 			name = GetPrefix(Group.Faction.Side);
-			name = GroupTypeName(Group.Type);
+			name = name + " " + GroupTypeName(Group.Type);
 
 			return name;
 		}
