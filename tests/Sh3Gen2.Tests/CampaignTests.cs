@@ -55,7 +55,7 @@ namespace Sh3Gen2.Tests
 			Assert.Contains("Spatially off limits: [Group 4] (Convoy SC 3)", CTestCampaign.Log);
 			Assert.Contains("Spatially off limits: [[NavalBase 8] (Reykjavik naval base)", CTestCampaign.Log);
 			Assert.Contains("Campaign_SCR: [Group 5.Unit 2] could not be read (Convoy OA 170)", CTestCampaign.Log);
-			Assert.Equal(1, CWorld.Theaters.Item("North Sea").Groups.Item("Group 5").Units.Count);
+			Assert.Single(CWorld.Theaters.Item("North Sea").Groups.Item("Group 5").Units);
 
 			// Bismarck enters after the window, the Allied base of Lorient leaves before it
 			foreach (CFaction Faction in CCampaign.Period.Factions)
@@ -66,7 +66,7 @@ namespace Sh3Gen2.Tests
 				}
 			}
 			Assert.Equal("German", CWorld.Locations.Item("Lorient").NavalBases.Item(0).Faction.Key);
-			Assert.Equal(1, CWorld.Locations.Item("Lorient").NavalBases.Count);
+			Assert.Single(CWorld.Locations.Item("Lorient").NavalBases);
 		}
 
 		[Fact]

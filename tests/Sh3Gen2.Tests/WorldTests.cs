@@ -85,7 +85,7 @@ namespace Sh3Gen2.Tests
 			Theater.AddConvoy(British, new CName("1", "HX-"));
 			Theater.AddConvoy(British, new CName("2", "SC-"));
 			Assert.Equal("SC-", Theater.Convoys.Item("British").Item("2").Name);
-			Assert.Equal(1, Theater.Convoys.Count);
+			Assert.Single(Theater.Convoys);
 		}
 	}
 }
