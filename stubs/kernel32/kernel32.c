@@ -135,7 +135,7 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
 {
 	char mapped[4096];
 	FILE *f;
-	int i, start, end, last, found = -1;
+	int i, start, end = 0, last, found = -1;
 
 	map_path(path, mapped, sizeof(mapped));
 	load(mapped);

@@ -128,6 +128,12 @@ namespace Sh3Gen2.Tests
 			Clg.Entries.RemoveAtKey("3");
 			Clg.Write();
 
+			Assert.Equal(new string[] {
+				"[Log Entry 0]", "Type=1", "EntryText=Feindfahrt 3 begonnen", "Date=15.06.1940", "Time=08:00", "Categ=0",
+				"[Log Entry 1]", "Type=2", "EntryText=Kontakt", "EntryTitle=Sichtung", "Date=16.06.1940", "Time=12:30", "Categ=1",
+				"[Log Entry 2]", "Type=3", "EntryText=Geleitzug HX-48 in AM vermutet", "Date=17.06.1940", "Time=18:00", "Categ=2" },
+				System.IO.File.ReadAllLines(Path));
+
 			CClgFile Read = new CClgFile(Path);
 			Read.Read();
 
