@@ -73,10 +73,37 @@ namespace Sh3Gen2.Tests
 		}
 
 		[Fact]
+		public void AnyNameOfAFactionPoolCanComeOutFirst()
+		{
+			HashSet<string> Firsts = new HashSet<string>();
+
+			for (int i = 0; i < 100; i++)
+			{
+				CFaction Faction = new CFaction("Test", "Test");
+				CNames Destroyers = new CNames("DDTest");
+				Destroyers.Add(new CName("1", "Alpha"));
+				Destroyers.Add(new CName("2", "Beta"));
+				Faction.AddRealNames(Destroyers);
+				Faction.AddGenericName("Merchants", "SS Gamma");
+				Faction.AddGenericName("Merchants", "SS Delta");
+				Firsts.Add(Faction.GetRealName("DDTest"));
+				Firsts.Add(Faction.GetGenericName("Merchants"));
+			}
+			Assert.Equal(new string[] { "Alpha", "Beta", "SS Delta", "SS Gamma" }, Firsts.OrderBy(Name => Name, StringComparer.Ordinal));
+		}
+
+		[Fact]
 		public void ConvoyIsNamedFromItsTheater()
 		{
-			string Name = CDictionary.GetRealName(CWorld.Theaters.Item("North Sea").Groups.Item("RndGroup 1"));
-			Assert.Matches("^Convoy F[NS]-[0-9][0-9]$", Name);
+			HashSet<string> Prefixes = new HashSet<string>();
+
+			for (int i = 0; i < 200; i++)
+			{
+				string Name = CDictionary.GetRealName(CWorld.Theaters.Item("North Sea").Groups.Item("RndGroup 1"));
+				Assert.Matches("^Convoy F[NS]-[0-9][0-9]$", Name);
+				Prefixes.Add(Name.Substring(7, 3));
+			}
+			Assert.Equal(new string[] { "FN-", "FS-" }, Prefixes.OrderBy(Prefix => Prefix, StringComparer.Ordinal));
 		}
 
 		[Fact]

@@ -407,7 +407,7 @@ namespace Sh3Gen2.Database.Dictionary
             if (names.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
-                sb.Append(names.Item(CRandom.GetInteger(names.Count - 1)).Name);
+                sb.Append(names.Item(CRandom.GetInteger(names.Count)).Name);
                 int nr = CRandom.GetInteger(98) + 1;
                 if (nr < 10)
                     sb.Append("0" + nr.ToString());

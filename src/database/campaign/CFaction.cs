@@ -58,7 +58,7 @@ namespace Sh3Gen2.Database.Campaign
 				
 				if (names.Count > 0)
 				{
-					CName val = names.Item(CRandom.GetInteger(names.Count-1));
+					CName val = names.Item(CRandom.GetInteger(names.Count));
 				
 					names.RemoveAtIndex(names.IndexOf(val));
 				
@@ -83,7 +83,7 @@ namespace Sh3Gen2.Database.Campaign
 				
 				if (names.Count > 0)
 				{
-					CName val = names.Item(CRandom.GetInteger(names.Count-1));
+					CName val = names.Item(CRandom.GetInteger(names.Count));
 				
 					names.Remove(val);
 					
