@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using Xunit;
 
 using Sh3Gen2.Foundation.Types;
 using Sh3Gen2.Database.Campaign;
+using Sh3Gen2.Database.Campaign.Reader;
+using Sh3Gen2.Database.Units;
 using Sh3Gen2.Database.Dictionary;
 using Sh3Gen2.Database.World;
 using Sh3Gen2.Services;
@@ -76,6 +79,58 @@ namespace Sh3Gen2.Tests
 			Assert.Equal("German", CWorld.Locations.Item("Bergen").Faction.Key);
 			Assert.Equal("Unknown", CWorld.Locations.Item("Torshavn").Faction.Key);
 			Assert.Contains("Allegiance for Location Torshavn set to \"Unknown\".", CTestCampaign.Log);
+
+			// no base and no naval group: the merchants' faction is taken
+			CLocation Harbour = new CLocation("Harbour", "Harbour", new CTheater("Test", "Test"));
+			CGroup Merchant = new CGroup("Merchant", CSh3Types.Source.Rnd_Layer);
+			Merchant.Type = CSh3Types.GroupType.MediumMerchant;
+			Merchant.Faction = CCampaign.Period.Factions.Item("British");
+			Harbour.Groups.Add(Merchant);
+			CWorld.Locations.Add(Harbour);
+			try
+			{
+				CWorld.Cleanup();
+			}
+			finally
+			{
+				CWorld.Locations.Remove(Harbour);
+			}
+			Assert.Equal("British", Harbour.Faction.Key);
+		}
+
+		protected static string scrUnit(string Header)
+		{
+			return Header + "\nName=Ship\nClass=DDTribal\nType=4\nOrigin=British\nSide=0\nCommander=0\nCfgDate=19390901\nDelayMinutes=0\nDelayHours=0\nDelayDays=0\n" +
+				"SpawnProbability=100\nGameEntryDate=19390901\nGameEntryTime=0\nGameExitDate=19450508\nGameExitTime=0\nRandStartRange=0\nLong=-333360\nLat=6539412\nHeight=0\n\n";
+		}
+
+		[Fact]
+		public void LayerReadersCarryOnPastAGroupWithoutWaypoints()
+		{
+			string Folder = CTestCampaign.TempFolder();
+			string Waypoint = "Speed=8\nSpeedStep=0\nRandStartRange=0\nRandEndRange=0\nLong=-355584.5\nLat=6533856\nHeight=0\n";
+			string Unit = "GameEntryDate=19390901\nGameExitDate=19450508\n[RndGroup {0}.RndUnit 1]\nClass=Tanker\nType=9\nOrigin=British\nCommander=0\n";
+			File.WriteAllText(Path.Combine(Folder, "RND.mis"), "[RndGroup 1]\nGroupName=Lost\n" + string.Format(Unit, 1) +
+				"[RndGroup 2]\nGroupName=Kept\n" + string.Format(Unit, 2) + "[RndGroup 2.Waypoint 1]\n" + Waypoint);
+			CRndReader Rnd = new CRndReader(Path.Combine(Folder, "RND.mis"));
+			Rnd.Parse();
+			Assert.Equal("Kept", ((CGroup)Assert.Single(Rnd.RndGroups)).Name);
+
+			// a script layer without single units, whose first group's unit has no waypoints
+			File.WriteAllText(Path.Combine(Folder, "SCR.mis"), "[Group 1]\nGroupName=Lost\n\n" + scrUnit("[Group 1.Unit 1]") +
+				"[Group 2]\nGroupName=Kept\n\n" + scrUnit("[Group 2.Unit 1]") + "[Group 2.Unit 1.Waypoint 1]\n" + Waypoint);
+			CScrReader Scr = new CScrReader(Path.Combine(Folder, "SCR.mis"));
+			Scr.Parse();
+			Assert.Equal(2, Scr.Groups.Count);
+			Assert.Equal(2, Scr.Groups.Item("Group 2").Waypoints.Count);
+
+			// SH3's decimal point is kept under a comma culture
+			CTestCampaign.UnderCommaCulture(delegate
+			{
+				Rnd = new CRndReader(Path.Combine(Folder, "RND.mis"));
+				Rnd.Parse();
+			});
+			Assert.Equal(-355584.5, Rnd.RndGroups.Item(0).Waypoints.Item(0).Position.Longitude);
 		}
 
 		[Fact]

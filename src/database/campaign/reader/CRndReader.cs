@@ -56,7 +56,7 @@ namespace Sh3Gen2.Database.Campaign.Reader
                     int group_exit = 0;
 
                     int unit_index = 1;
-                    for (; b[l + 1] != "[RndGroup " + b_index.ToString() + ".Waypoint 1]"; l++)
+                    for (; l + 2 < b.GetLength(0) && b[l + 1] != "[RndGroup " + b_index.ToString() + ".Waypoint 1]" && b[l + 1] != "[RndGroup " + (b_index + 1).ToString() + "]"; l++)
                     {
                         //
                         // group infos

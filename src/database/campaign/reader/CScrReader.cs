@@ -118,6 +118,11 @@ namespace Sh3Gen2.Database.Campaign.Reader
 				ordnanceIndex = lines.GetLength(0);
 			}
 			
+			if (unitIndex == 0)
+			{
+				unitIndex = ordnanceIndex;
+			}
+			
 			// Group buffer
 			m_GroupBuffer = new String[unitIndex+1];
 			
@@ -179,7 +184,7 @@ namespace Sh3Gen2.Database.Campaign.Reader
 					int unitCounter = 1;
 					
 					// Parse all group units
-					while (m_GroupBuffer[i+1] != "[Group " + groupCounter.ToString() + ".Unit 1.Waypoint 1]")
+					while (m_GroupBuffer[i+1] != "[Group " + groupCounter.ToString() + ".Unit 1.Waypoint 1]" & m_GroupBuffer[i+1] != ("[Group " + (groupCounter+1).ToString() + "]") & m_GroupBuffer[i+1] != ("[END]"))
 					{
 						if (m_GroupBuffer[i] == "[Group " + groupCounter.ToString() + ".Unit " + unitCounter.ToString() + "]")
 						{

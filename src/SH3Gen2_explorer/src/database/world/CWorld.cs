@@ -178,6 +178,8 @@ namespace Sh3Gen2.Database.World
                                 // if there is no other naval faction available
                                 case CSh3Types.UnitCategory.Merchant:
                                 case CSh3Types.UnitCategory.Coastal:
+                                    if (!assigned)
+                                        location.Faction = group.Faction;
                                     break;
 
                                 // Any group except
