@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows;
@@ -65,7 +66,7 @@ namespace Sh3Gen2.Foundation.Files
 		{
 			StringBuilder Temp = new StringBuilder(255);		
 			GetPrivateProfileString(Section, Key, "", Temp, 255, m_FileInfo.FullName);
-			return double.Parse(Temp.ToString());
+			return double.Parse(Temp.ToString(), CultureInfo.InvariantCulture);
 		}
 	}
 }

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using System.Globalization;
 using Xunit;
 
 using Sh3Gen2.Services;
@@ -37,6 +39,23 @@ namespace Sh3Gen2.Tests
 			using (FileStream Stream = new FileStream(Path.Combine(Folder, "Sh3Gen.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				Log = new StreamReader(Stream).ReadToEnd();
+			}
+		}
+
+		/// <summary>
+		/// Runs a test under German number formats, where the comma is the decimal separator.
+		/// </summary>
+		public static void UnderCommaCulture(Action Test)
+		{
+			CultureInfo Culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Test();
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = Culture;
 			}
 		}
 

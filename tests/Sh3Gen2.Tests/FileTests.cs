@@ -13,6 +13,7 @@ using Sh3Gen2.Database.Dictionary;
 using Sh3Gen2.Database.Dictionary.Files;
 using Sh3Gen2.Database.World;
 using Sh3Gen2.Database.World.Files;
+using Sh3Gen2.Services;
 
 namespace Sh3Gen2.Tests
 {
@@ -68,6 +69,43 @@ namespace Sh3Gen2.Tests
 			Assert.Same(Read, ReadLocation.Theater);
 			Assert.Equal(6567192, ReadLocation.Rectangles.Item(0).RightUpper.Latitude);
 			Assert.True(ReadLocation.ContainsPoint(new C2dPoint(-344472, 6544968)));
+		}
+
+		[Fact]
+		public void DataFilesKeepTheDecimalPointUnderACommaCulture()
+		{
+			CFactions Factions = new CFactions();
+			CFaction American = new CFaction("American", "American");
+			American.Set(CPeriod.Neutral, CPeriod.Allies, 0.7);
+			Factions.Add(American);
+			CTheaters Theaters = new CTheaters();
+			CTheater Theater = new CTheater("North Sea", "North Sea");
+			Theater.IntelligenceLevel = 0.6;
+			CQuadrant Quadrant = new CQuadrant("AN", "AN");
+			Quadrant.Rectangles.Add(new CRectangle("1", new C2dPoint(-222240.5, 5667120), new C2dPoint(1000080, 6000000)));
+			Theater.AddQuadrant(Quadrant);
+			Theaters.Add(Theater);
+
+			CTestCampaign.UnderCommaCulture(delegate
+			{
+				CFactionsFile FactionsFile = new CFactionsFile("1", Path.Combine(m_Folder, "1.factions"));
+				FactionsFile.Property_Factions = Factions;
+				Assert.True(FactionsFile.Save());
+				CTheatersFile TheatersFile = new CTheatersFile("1", Path.Combine(m_Folder, "1.theaters"));
+				TheatersFile.Property_Theaters = Theaters;
+				Assert.True(TheatersFile.Save());
+
+				Assert.Contains("<Intelligence>0.7</Intelligence>", System.IO.File.ReadAllText(Path.Combine(m_Folder, "1.factions")));
+				Assert.Contains("Left=\"-222240.5\"", System.IO.File.ReadAllText(Path.Combine(m_Folder, "1.theaters")));
+				Assert.Equal(0.7, new CFactionsFile("1", Path.Combine(m_Folder, "1.factions")).Property_Factions.Item("American").IntelligenceLevel);
+				CTheater Read = new CTheatersFile("1", Path.Combine(m_Folder, "1.theaters")).Property_Theaters.Item("North Sea");
+				Assert.Equal(0.6, Read.IntelligenceLevel);
+				Assert.Equal(-222240.5, Read.Quadrants.Item("AN").Rectangles.Item(0).LeftLower.Longitude);
+
+				CConfiguration.ReadParameters(Path.Combine(CTestCampaign.Folder, "Parameters.ini"));
+				Assert.Equal(0.7 * CConfiguration.Intelligence, CConfiguration.Coeff_LocationUpdateModifier_German, 6);
+			});
+			CTestCampaign.Configure();
 		}
 
 		[Fact]

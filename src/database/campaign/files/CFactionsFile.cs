@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 
 using Sh3Gen2.Services;
@@ -73,7 +74,7 @@ namespace Sh3Gen2.Database.Campaign.Files
 					XmlNode tmp_SphereNode;
 
 					tmp_IntelligenceNode = faction_node.SelectSingleNode(Tag_Intelligence);
-					double intelligence_level = double.Parse(tmp_IntelligenceNode.InnerText);
+					double intelligence_level = double.Parse(tmp_IntelligenceNode.InnerText, CultureInfo.InvariantCulture);
 
 					tmp_SideNode = faction_node.SelectSingleNode(Tag_Side);
 					CSide side = CPeriod.GetSide(tmp_SideNode.InnerText);
@@ -109,7 +110,7 @@ namespace Sh3Gen2.Database.Campaign.Files
 					faction_node.Attributes.Append(faction_node_attribute_key);
 
 					XmlNode intelligence_node = m_XmlDocument.CreateNode(XmlNodeType.Element, Tag_Intelligence, null);
-					intelligence_node.InnerText = faction.IntelligenceLevel.ToString();
+					intelligence_node.InnerText = faction.IntelligenceLevel.ToString(CultureInfo.InvariantCulture);
 					faction_node.AppendChild(intelligence_node);
 
 					XmlNode side_node = m_XmlDocument.CreateNode(XmlNodeType.Element, Tag_Side, null);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using Sh3Gen2.Foundation.Files;
 using Sh3Gen2.Foundation.Types;
 
@@ -41,7 +42,7 @@ namespace Sh3Gen2.Database.Campaign.Reader
         protected double parseDouble(string Line)
         {
             int start = Line.IndexOf("=", 0) + 1;
-            return double.Parse(Line.Substring(start, Line.Length - start));
+            return double.Parse(Line.Substring(start, Line.Length - start), CultureInfo.InvariantCulture);
         }
         /// <summary>
         /// Returns string from String

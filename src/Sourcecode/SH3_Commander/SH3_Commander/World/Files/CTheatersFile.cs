@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 using Sh3Gen2.Foundation.Files;
 using Sh3Gen2.Database.World;
@@ -66,7 +67,7 @@ namespace Sh3Gen2.Database.World.Files
 
                     __Theater = new CTheater(__Theaters_Key, __Theaters_Key);
 						__Intelligence_Node = __Theater_Node.SelectSingleNode(Tag_Intelligence);
-						Intelligence = Double.Parse(__Intelligence_Node.InnerText);
+						Intelligence = Double.Parse(__Intelligence_Node.InnerText, CultureInfo.InvariantCulture);
 						__Theater.IntelligenceLevel = Intelligence;
 
                     foreach (XmlNode __Quadrant_Node in __Theater_Node.SelectNodes(Tag_Quadrant))
@@ -102,7 +103,7 @@ namespace Sh3Gen2.Database.World.Files
 					__Theater_Node.Attributes.Append(__Theater_Attribute);
 					
 					__Intelligence_Node = m_XmlDocument.CreateNode( XmlNodeType.Element, Tag_Intelligence, null );
-					__Intelligence_Node.InnerText = Theater.IntelligenceLevel.ToString();
+					__Intelligence_Node.InnerText = Theater.IntelligenceLevel.ToString(CultureInfo.InvariantCulture);
 					__Theater_Node.AppendChild(__Intelligence_Node);
 
 					foreach (CQuadrant Quadrant in Theater.Quadrants)
@@ -127,8 +128,8 @@ namespace Sh3Gen2.Database.World.Files
             foreach (XmlElement __Rectangle_Element in Node.SelectNodes(Tag_Rectangle))
             {
                 Area.Rectangles.Add(new CRectangle(Area.Key + " " + (Area.Rectangles.Count + 1).ToString(),
-                    new C2dPoint(Double.Parse(__Rectangle_Element.GetAttribute(Tag_Left)), Double.Parse(__Rectangle_Element.GetAttribute(Tag_Lower))),
-                    new C2dPoint(Double.Parse(__Rectangle_Element.GetAttribute(Tag_Right)), Double.Parse(__Rectangle_Element.GetAttribute(Tag_Upper)))));
+                    new C2dPoint(Double.Parse(__Rectangle_Element.GetAttribute(Tag_Left), CultureInfo.InvariantCulture), Double.Parse(__Rectangle_Element.GetAttribute(Tag_Lower), CultureInfo.InvariantCulture)),
+                    new C2dPoint(Double.Parse(__Rectangle_Element.GetAttribute(Tag_Right), CultureInfo.InvariantCulture), Double.Parse(__Rectangle_Element.GetAttribute(Tag_Upper), CultureInfo.InvariantCulture))));
             }
         }
 
@@ -143,10 +144,10 @@ namespace Sh3Gen2.Database.World.Files
             foreach (CRectangle Rectangle in Area.Rectangles)
             {
                 XmlElement __Rectangle_Element = m_XmlDocument.CreateElement(Tag_Rectangle);
-                __Rectangle_Element.SetAttribute(Tag_Left, Rectangle.LeftLower.Longitude.ToString());
-                __Rectangle_Element.SetAttribute(Tag_Lower, Rectangle.LeftLower.Latitude.ToString());
-                __Rectangle_Element.SetAttribute(Tag_Right, Rectangle.RightUpper.Longitude.ToString());
-                __Rectangle_Element.SetAttribute(Tag_Upper, Rectangle.RightUpper.Latitude.ToString());
+                __Rectangle_Element.SetAttribute(Tag_Left, Rectangle.LeftLower.Longitude.ToString(CultureInfo.InvariantCulture));
+                __Rectangle_Element.SetAttribute(Tag_Lower, Rectangle.LeftLower.Latitude.ToString(CultureInfo.InvariantCulture));
+                __Rectangle_Element.SetAttribute(Tag_Right, Rectangle.RightUpper.Longitude.ToString(CultureInfo.InvariantCulture));
+                __Rectangle_Element.SetAttribute(Tag_Upper, Rectangle.RightUpper.Latitude.ToString(CultureInfo.InvariantCulture));
                 __Area_Element.AppendChild(__Rectangle_Element);
             }
             return __Area_Element;
