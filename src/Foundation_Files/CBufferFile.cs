@@ -48,6 +48,8 @@ namespace Sh3Gen2.Foundation.Files
 					{
 						m_Buffer[i] = Temp[i];
 					}
+					
+					m_StreamReader.Close();
 				}
 			}
 			catch (Exception)

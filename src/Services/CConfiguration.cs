@@ -227,7 +227,7 @@ namespace Sh3Gen2.Services
 			}
 			catch(Exception)
 			{
-				Flag_MapMarkers=true;
+				Flag_MapMarkers=false;
 			}
 
 			try
@@ -263,7 +263,7 @@ namespace Sh3Gen2.Services
 			}
 			catch(Exception)
 			{
-				Flag_GeneralSituation=true;
+				Flag_GeneralSituation=false;
 			}
 		
 			try

@@ -80,7 +80,8 @@ namespace Sh3Gen2.Foundation.Containers
 		#region Method protectedAdd
 		protected int add(object Item, string Key)
 		{
-			m_List.Add(Key, List.Add(Item));
+			m_List.Add(Key, List.Count);
+			List.Add(Item);
 			
 			return (int)m_List[Key];
 		}
@@ -89,9 +90,10 @@ namespace Sh3Gen2.Foundation.Containers
 		#region Method protectedInsert
 		protected void insert(int Index, object Item, string Key)
 		{
-			increase(Index);
-
+			// a key already held throws here, before any index moves
 			m_List.Add(Key, Index);
+			increase(Index);
+			m_List[Key] = Index;
 			List.Insert(Index, Item);
 		}
 		#endregion

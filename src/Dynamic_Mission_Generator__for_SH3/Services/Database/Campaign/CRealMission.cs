@@ -24,11 +24,11 @@ namespace Sh3Gen2.Database.Campaign
 		{
 			if( CConfiguration.OutputLanguage == CSh3Types.Language.German )
 			{
-				this.m_TextLine = new CTextLine( new System.Guid().ToString(), "Seien sie aggressiver!" );
+				this.m_TextLine = new CTextLine( System.Guid.NewGuid().ToString(), "Seien sie aggressiver!" );
 			}
 			else
 			{
-				this.m_TextLine = new CTextLine( new System.Guid().ToString(), "Be more aggressive!" );
+				this.m_TextLine = new CTextLine( System.Guid.NewGuid().ToString(), "Be more aggressive!" );
 			}
 		}
 
@@ -169,7 +169,7 @@ namespace Sh3Gen2.Database.Campaign
 
 		public void Format()
 		{
-			this.m_TextLine = new CTextLine( new System.Guid().ToString(), this.m_Text );
+			this.m_TextLine = new CTextLine( System.Guid.NewGuid().ToString(), this.m_Text );
 
 			int Counter = 0;
 
