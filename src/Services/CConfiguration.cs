@@ -140,7 +140,7 @@ namespace Sh3Gen2.Services
 			try
 			{
 				RegistryKey reg_Key=Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ubisoft\\Silent Hunter III");	
-				string Path=(string)reg_Key.GetValue("InstalledPath").ToString().Replace("@","");
+				string Path=reg_Key.GetValue("InstalledPath").ToString().Replace("@","");
 				FileInfo Info=new FileInfo(Path+"\\sh3.exe");
 				if(Info.Exists)
 				{
@@ -197,7 +197,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Flag_ShipActivityPeriod=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","ShipActivityPeriod")));
+				Flag_ShipActivityPeriod=Boolean.Parse(m_IniFile.ReadString("Settings","ShipActivityPeriod"));
 			}
 			catch(Exception)
 			{
@@ -205,7 +205,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Flag_Aircoverage=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","Aircoverage")));
+				Flag_Aircoverage=Boolean.Parse(m_IniFile.ReadString("Settings","Aircoverage"));
 			}
 			catch(Exception)
 			{
@@ -214,7 +214,7 @@ namespace Sh3Gen2.Services
 			// others
 			try
 			{
-				Flag_IngameMap=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","IngameMap")));
+				Flag_IngameMap=Boolean.Parse(m_IniFile.ReadString("Settings","IngameMap"));
 			}
 			catch(Exception)
 			{
@@ -223,7 +223,7 @@ namespace Sh3Gen2.Services
 			
 			try
 			{
-				Flag_MapMarkers=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","MapMarkers")));
+				Flag_MapMarkers=Boolean.Parse(m_IniFile.ReadString("Settings","MapMarkers"));
 			}
 			catch(Exception)
 			{
@@ -232,7 +232,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Flag_WarDiary=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","WarDiary")));
+				Flag_WarDiary=Boolean.Parse(m_IniFile.ReadString("Settings","WarDiary"));
 			}
 			catch(Exception)
 			{
@@ -241,7 +241,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Flag_StandingOrders=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","StandingOrders")));
+				Flag_StandingOrders=Boolean.Parse(m_IniFile.ReadString("Settings","StandingOrders"));
 			}
 			catch(Exception)
 			{
@@ -250,7 +250,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Flag_IntelligenceReport=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","IntelligenceReport")));
+				Flag_IntelligenceReport=Boolean.Parse(m_IniFile.ReadString("Settings","IntelligenceReport"));
 			}
 			catch(Exception)
 			{
@@ -259,7 +259,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Flag_GeneralSituation=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","GeneralSituation")));
+				Flag_GeneralSituation=Boolean.Parse(m_IniFile.ReadString("Settings","GeneralSituation"));
 			}
 			catch(Exception)
 			{
@@ -268,7 +268,7 @@ namespace Sh3Gen2.Services
 		
 			try
 			{
-				Flag_NamingSystem=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","NamingSystem")));
+				Flag_NamingSystem=Boolean.Parse(m_IniFile.ReadString("Settings","NamingSystem"));
 			}
 			catch(Exception)
 			{
@@ -276,7 +276,7 @@ namespace Sh3Gen2.Services
 			}
 			try
 			{
-				Flag_MissionObjectives=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","MissionObjectives")));
+				Flag_MissionObjectives=Boolean.Parse(m_IniFile.ReadString("Settings","MissionObjectives"));
 			}
 			catch(Exception)
 			{
@@ -285,7 +285,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Intelligence=(double)(Double.Parse(m_IniFile.ReadString("Settings","Intelligence")));
+				Intelligence=Double.Parse(m_IniFile.ReadString("Settings","Intelligence"));
 			}
 			catch(Exception)
 			{
@@ -294,7 +294,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Reliability=(double)(Double.Parse(m_IniFile.ReadString("Settings","Reliability")));
+				Reliability=Double.Parse(m_IniFile.ReadString("Settings","Reliability"));
 				if(Reliability<0.1)
 				{
 					Reliability=0.1;
@@ -307,7 +307,7 @@ namespace Sh3Gen2.Services
 
 			try
 			{
-				Flag_RndLayer=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","RndLayer")));
+				Flag_RndLayer=Boolean.Parse(m_IniFile.ReadString("Settings","RndLayer"));
 			}
 			catch(Exception)
 			{
@@ -316,7 +316,7 @@ namespace Sh3Gen2.Services
 			
 			try
 			{
-				Flag_ScrLayer=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","ScrLayer")));
+				Flag_ScrLayer=Boolean.Parse(m_IniFile.ReadString("Settings","ScrLayer"));
 			}
 			catch(Exception)
 			{
@@ -325,7 +325,7 @@ namespace Sh3Gen2.Services
 			
 			try
 			{
-				Flag_LndLayer=(bool)(Boolean.Parse(m_IniFile.ReadString("Settings","LndLayer")));
+				Flag_LndLayer=Boolean.Parse(m_IniFile.ReadString("Settings","LndLayer"));
 			}
 			catch(Exception)
 			{

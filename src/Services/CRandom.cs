@@ -19,7 +19,7 @@ namespace Sh3Gen2.Services
 		}
 		public static double GetDouble(double Max)
 		{
-			return (double)m_Random.Next((int)(Max*100.0))/100.0;
+			return m_Random.Next((int)(Max*100.0))/100.0;
 		}
 
 		public static bool GetBool(double Chance)

@@ -37,8 +37,6 @@ namespace Sh3Gen2.Database.Campaign
 			i.Run();
 			
 			// Add all convoy routes to locations...
-			CSide allies = CPeriod.Allies;
-			
 			foreach (World.CLocation l in World.CWorld.Locations)
 			{
 				l.Convoys = l.Theater.Convoys;

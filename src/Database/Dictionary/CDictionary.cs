@@ -395,7 +395,6 @@ namespace Sh3Gen2.Database.Dictionary
 
                 if (Group.Area.GetType().ToString() == "Sh3Gen2.Database.World.CQuadrant")
                 {
-                    CQuadrant quadrant = (CQuadrant)Group.Area;
                     names = new CNames();
                 }
             }
@@ -446,9 +445,7 @@ namespace Sh3Gen2.Database.Dictionary
 			if (CPatrol.Year > 1945)
 				iMax = 2999;
 
-			string a = "U-" + (CRandom.GetInteger(iMax) + 1).ToString();
-
-			return a;
+			return "U-" + (CRandom.GetInteger(iMax) + 1).ToString();
 		}
 		#endregion
 		#region affixes

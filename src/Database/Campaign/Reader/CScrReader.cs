@@ -234,14 +234,14 @@ namespace Sh3Gen2.Database.Campaign.Reader
 								// Initialize available date for SH4 Mission Editor compatibility
 								if (find(m_GroupBuffer, i+8, "GameEntryDate") == true)
 								{
-									startDate = (int)parseInteger(m_GroupBuffer[i+8]);
+									startDate = parseInteger(m_GroupBuffer[i+8]);
 									i++;
 								}
 								
 								// Initialize expiracy date for SH4 Mission Editor compatibility
 								if (find(m_GroupBuffer, i+9, "GameExitDate") == true)
 								{
-									endDate = (int)parseInteger(m_GroupBuffer[i+9]);
+									endDate = parseInteger(m_GroupBuffer[i+9]);
 									i += 9;
 								}
 								
@@ -378,14 +378,14 @@ namespace Sh3Gen2.Database.Campaign.Reader
 								// Initialize available date for SH4 Mission Editor compatibility
 								if (find(m_GroupBuffer, i+8, "GameEntryDate") == true)
 								{
-									startDate = (int)parseInteger(m_GroupBuffer[i+8]);
+									startDate = parseInteger(m_GroupBuffer[i+8]);
 									i++;
 								}
 								
 								// Initialize expiracy date for SH4 Mission Editor compatibility
 								if (find(m_GroupBuffer, i+9, "GameExitDate") == true)
 								{
-									endDate = (int)parseInteger(m_GroupBuffer[i+9]);
+									endDate = parseInteger(m_GroupBuffer[i+9]);
 									i++;
 								}
 								
@@ -480,14 +480,14 @@ namespace Sh3Gen2.Database.Campaign.Reader
 						// Initialize available date for SH4 Mission Editor compatibility
 						if (find(m_UnitBuffer, i+8, "GameEntryDate") == true)
 						{
-							startDate = (int)parseInteger(m_UnitBuffer[i+8]);
+							startDate = parseInteger(m_UnitBuffer[i+8]);
 							i++;
 						}
 						
 						// Initialize expiracy date for SH4 Mission Editor compatibility
 						if (find(m_UnitBuffer, i+9, "GameExitDate") == true)
 						{
-							endDate = (int)parseInteger(m_UnitBuffer[i+9]);
+							endDate = parseInteger(m_UnitBuffer[i+9]);
 							i += 9;
 						}
 						
@@ -642,14 +642,14 @@ namespace Sh3Gen2.Database.Campaign.Reader
 						// Initialize available date for SH4 Mission Editor compatibility
 						if (find(m_OrdnanceBuffer, i+2, "GameEntryDate") == true)
 						{
-							startDate = (int)parseInteger(m_OrdnanceBuffer[i+2]);
+							startDate = parseInteger(m_OrdnanceBuffer[i+2]);
 							i += 2;
 						}
 						
 						// Initialize expiracy date for SH4 Mission Editor compatibility
 						if (find(m_OrdnanceBuffer, i+2, "GameExitDate") == true)
 						{
-							endDate = (int)parseInteger(m_OrdnanceBuffer[i+2]);
+							endDate = parseInteger(m_OrdnanceBuffer[i+2]);
 							i++;
 						}
 						
