@@ -32,9 +32,9 @@ namespace Sh3Gen2.Database.Campaign
 		/// </summary>
 		protected static void initializeCampaignData()
 		{
-			Campaign.Interpreter.CInterpreter i = new Campaign.Interpreter.CInterpreter();
+			Campaign.Interpreter.CInterpreter interpreter = new Campaign.Interpreter.CInterpreter();
 
-			i.Run();
+			interpreter.Run();
 			
 			// Add all convoy routes to locations...
 			foreach (World.CLocation l in World.CWorld.Locations)

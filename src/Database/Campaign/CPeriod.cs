@@ -73,14 +73,14 @@ namespace Sh3Gen2.Database.Campaign
 		/// <returns>True if a date range is inside the period.</returns>
         public bool InsidePeriod( int GameEntryDate, int GameExitDate )
 		{
-			bool boolReturnValue = false;
+			bool Inside = false;
 
-			if( BeginDate >= GameEntryDate && BeginDate <= GameExitDate ) boolReturnValue = true;
-			if( EndDate >= GameEntryDate && EndDate <= GameExitDate ) boolReturnValue = true;
+			if( BeginDate >= GameEntryDate && BeginDate <= GameExitDate ) Inside = true;
+			if( EndDate >= GameEntryDate && EndDate <= GameExitDate ) Inside = true;
 
-			if( GameEntryDate >= BeginDate && GameEntryDate <= EndDate ) boolReturnValue = true;
+			if( GameEntryDate >= BeginDate && GameEntryDate <= EndDate ) Inside = true;
 
-			return boolReturnValue;
+			return Inside;
 		}
 
 

@@ -97,30 +97,30 @@ namespace Sh3Gen2.Database.Dictionary
 			Txt_MerchantTraffic_SingleShipping = "Einzelfahrer";
 			Txt_PatrolLog_Headline = "---Patrouillenverlauf---";
 
-			CNamesCollectionFile file1 = new CNamesCollectionFile("Map.names", Folder_German + "\\Map.names", true);
-			CNamesCollectionFile file2 = new CNamesCollectionFile("Map.names", Folder_German + "\\Log.names", true);
+			CNamesCollectionFile mapFile = new CNamesCollectionFile("Map.names", Folder_German + "\\Map.names", true);
+			CNamesCollectionFile logFile = new CNamesCollectionFile("Map.names", Folder_German + "\\Log.names", true);
 
-			CNamesCollection namesCollection1 = file1.Property_NamesCollection;
-			CNamesCollection namesCollection2 = file2.Property_NamesCollection;
+			CNamesCollection mapNames = mapFile.Property_NamesCollection;
+			CNamesCollection logNames = logFile.Property_NamesCollection;
 
-			m_GroupTypeAbbreviations = namesCollection1.Item("GroupTypeAbbreviations");
-			m_GroupCategoryNames = namesCollection1.Item("GroupCategoryNames");
-            m_GroupTypeNames = namesCollection2.Item("GroupTypeNames");
-            m_TheaterEncounters = namesCollection2.Item("TheaterEncounters");
-            m_LocationEncounters = namesCollection2.Item("LocationEncounters");
+			m_GroupTypeAbbreviations = mapNames.Item("GroupTypeAbbreviations");
+			m_GroupCategoryNames = mapNames.Item("GroupCategoryNames");
+            m_GroupTypeNames = logNames.Item("GroupTypeNames");
+            m_TheaterEncounters = logNames.Item("TheaterEncounters");
+            m_LocationEncounters = logNames.Item("LocationEncounters");
 
-			CNames pNames = namesCollection1.Item("Postfixes");
-			CNames fNames = namesCollection1.Item("Prefixes");
+			CNames postfixes = mapNames.Item("Postfixes");
+			CNames prefixes = mapNames.Item("Prefixes");
 
-			Kwd_AxisPrefix = fNames.Item("AxisPrefix").Name;
-			Kwd_NeutralPrefix = fNames.Item("NeutralPrefix").Name;
-			Kwd_AlliesPrefix = fNames.Item("AlliesPrefix").Name;
-			Kwd_EnvironmentalPrefix = fNames.Item("EnvironmentalPrefix").Name;
+			Kwd_AxisPrefix = prefixes.Item("AxisPrefix").Name;
+			Kwd_NeutralPrefix = prefixes.Item("NeutralPrefix").Name;
+			Kwd_AlliesPrefix = prefixes.Item("AlliesPrefix").Name;
+			Kwd_EnvironmentalPrefix = prefixes.Item("EnvironmentalPrefix").Name;
 
-			Kwd_AxisPostfix = pNames.Item("AxisPostfix").Name;
-			Kwd_NeutralPostfix = pNames.Item("NeutralPostfix").Name;
-			Kwd_AlliesPostfix = pNames.Item("AlliesPostfix").Name;
-			Kwd_EnvironmentalPostfix = pNames.Item("EnvironmentalPostfix").Name;
+			Kwd_AxisPostfix = postfixes.Item("AxisPostfix").Name;
+			Kwd_NeutralPostfix = postfixes.Item("NeutralPostfix").Name;
+			Kwd_AlliesPostfix = postfixes.Item("AlliesPostfix").Name;
+			Kwd_EnvironmentalPostfix = postfixes.Item("EnvironmentalPostfix").Name;
 		}
         /// <summary>
         /// Initialize dictionary with global .names files.
@@ -143,30 +143,30 @@ namespace Sh3Gen2.Database.Dictionary
 			Txt_MerchantTraffic_SingleShipping = "Single Shipping";
 			Txt_PatrolLog_Headline = "---Patrol Log---";
 
-            CNamesCollectionFile file1 = new CNamesCollectionFile("Map.names", Folder_English + "\\Map.names", true);
-			CNamesCollectionFile file2 = new CNamesCollectionFile("Map.names", Folder_English + "\\Log.names", true);
+            CNamesCollectionFile mapFile = new CNamesCollectionFile("Map.names", Folder_English + "\\Map.names", true);
+			CNamesCollectionFile logFile = new CNamesCollectionFile("Map.names", Folder_English + "\\Log.names", true);
 
-			CNamesCollection namesCollection1 = file1.Property_NamesCollection;
-            CNamesCollection namesCollection2 = file2.Property_NamesCollection;
+			CNamesCollection mapNames = mapFile.Property_NamesCollection;
+            CNamesCollection logNames = logFile.Property_NamesCollection;
 
-			m_GroupTypeAbbreviations = namesCollection1.Item("GroupTypeAbbreviations");
-            m_GroupCategoryNames = namesCollection1.Item("GroupCategoryNames");
-            m_GroupTypeNames = namesCollection2.Item("GroupTypeNames");
-            m_TheaterEncounters = namesCollection2.Item("TheaterEncounters");
-            m_LocationEncounters = namesCollection2.Item("LocationEncounters");
+			m_GroupTypeAbbreviations = mapNames.Item("GroupTypeAbbreviations");
+            m_GroupCategoryNames = mapNames.Item("GroupCategoryNames");
+            m_GroupTypeNames = logNames.Item("GroupTypeNames");
+            m_TheaterEncounters = logNames.Item("TheaterEncounters");
+            m_LocationEncounters = logNames.Item("LocationEncounters");
 
-			CNames pNames = namesCollection1.Item("Postfixes");
-			CNames fNames = namesCollection1.Item("Prefixes");
+			CNames postfixes = mapNames.Item("Postfixes");
+			CNames prefixes = mapNames.Item("Prefixes");
 
-			Kwd_AxisPrefix = fNames.Item("AxisPrefix").Name;
-			Kwd_NeutralPrefix = fNames.Item("NeutralPrefix").Name;
-			Kwd_AlliesPrefix = fNames.Item("AlliesPrefix").Name;
-			Kwd_EnvironmentalPrefix = fNames.Item("EnvironmentalPrefix").Name;
+			Kwd_AxisPrefix = prefixes.Item("AxisPrefix").Name;
+			Kwd_NeutralPrefix = prefixes.Item("NeutralPrefix").Name;
+			Kwd_AlliesPrefix = prefixes.Item("AlliesPrefix").Name;
+			Kwd_EnvironmentalPrefix = prefixes.Item("EnvironmentalPrefix").Name;
 
-			Kwd_AxisPostfix = pNames.Item("AxisPostfix").Name;
-			Kwd_NeutralPostfix = pNames.Item("NeutralPostfix").Name;
-			Kwd_AlliesPostfix = pNames.Item("AlliesPostfix").Name;
-			Kwd_EnvironmentalPostfix = pNames.Item("EnvironmentalPostfix").Name;
+			Kwd_AxisPostfix = postfixes.Item("AxisPostfix").Name;
+			Kwd_NeutralPostfix = postfixes.Item("NeutralPostfix").Name;
+			Kwd_AlliesPostfix = postfixes.Item("AlliesPostfix").Name;
+			Kwd_EnvironmentalPostfix = postfixes.Item("EnvironmentalPostfix").Name;
 		}
         /// <summary>
         /// Initialize dictionary with global .names files.
@@ -306,8 +306,8 @@ namespace Sh3Gen2.Database.Dictionary
 		/// <returns>Realistic group name.</returns>
 		public static string GetRealName(CGroup Group)
 		{
-			string a;
-			a = "";
+			string name;
+			name = "";
 
 			if (
 				((Group.Category == CSh3Types.GroupCategory.Warship)
@@ -319,34 +319,34 @@ namespace Sh3Gen2.Database.Dictionary
 				CUnit unit = Group.Units.Item(0);
 				if (unit.Class != "")
 				{
-					a = Group.Faction.GetRealName(unit.Class);
-					if (a == "")
-						a = GetGenericName(Group);
+					name = Group.Faction.GetRealName(unit.Class);
+					if (name == "")
+						name = GetGenericName(Group);
 					else
 					{
-						Group.RealName = a;
-						a = GroupTypeAbbreviation(Group.Type) + a;
+						Group.RealName = name;
+						name = GroupTypeAbbreviation(Group.Type) + name;
 					}
 				}
 				else
-					a = GetGenericName(Group);
+					name = GetGenericName(Group);
 			}
 			if (Group.Category == CSh3Types.GroupCategory.Convoy)
 			{
-				a = GetConvoyName(Group);
+				name = GetConvoyName(Group);
 
-				if (a == "")
-					a = GetGenericName(Group);
+				if (name == "")
+					name = GetGenericName(Group);
 				else
 				{
-					Group.RealName = a;
-					a = GroupTypeAbbreviation(Group.Type) + " " + a;
+					Group.RealName = name;
+					name = GroupTypeAbbreviation(Group.Type) + " " + name;
 				}
 			}
 			if (Group.Category == CSh3Types.GroupCategory.Submarine)
-				a = GetSubmarineName(Group);
+				name = GetSubmarineName(Group);
 
-			return a;
+			return name;
 		}
         /// <summary>
         /// Get the generic name of a unit group, e.g. 'British Medium Merchant'.
@@ -355,16 +355,16 @@ namespace Sh3Gen2.Database.Dictionary
         /// <returns>Custom group name.</returns>
 		public static string GetGenericName(CGroup Group)
 		{
-			string a;
-            a = "";
+			string name;
+            name = "";
 
 			if ((Group.Category == CSh3Types.GroupCategory.Merchant) || (Group.Category == CSh3Types.GroupCategory.Valuable))
 			{
-				a = Group.Faction.GetGenericName(CConfiguration.Kwd_GenericMerchants);
-                if (a != "")
+				name = Group.Faction.GetGenericName(CConfiguration.Kwd_GenericMerchants);
+                if (name != "")
                 {
-                    Group.RealName = a;
-                    return GroupTypeAbbreviation(Group.Type) + a;
+                    Group.RealName = name;
+                    return GroupTypeAbbreviation(Group.Type) + name;
                 }
                 else
                     return GetAbstractName(Group);

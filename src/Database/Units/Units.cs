@@ -73,9 +73,9 @@ namespace Sh3Gen2.Database.Units
             return base.Contains(Item);
         }
 
-        public int IndexOf(CBase Group)
+        public int IndexOf(CBase Item)
         {
-            return base.IndexOf(Group);
+            return base.IndexOf(Item);
         }
     }
 	

@@ -154,9 +154,9 @@ namespace Sh3Gen2.Database.World
             return base.Contains(Item);
         }
 
-        public int IndexOf(CGridSquare Group)
+        public int IndexOf(CGridSquare Item)
         {
-            return base.IndexOf(Group);
+            return base.IndexOf(Item);
         }
     }
 

@@ -19,14 +19,14 @@ namespace Sh3Gen2.Foundation.Geometry
 		
 		public bool ContainsPoint(C2dPoint Point)
 		{
-			bool ReturnBool = false;
+			bool Contains = false;
 			
 			if ((Point.Longitude >= (LeftLower.Longitude)) & (Point.Longitude < (RightUpper.Longitude)) & (Point.Latitude >= (LeftLower.Latitude)) & (Point.Latitude < (RightUpper.Latitude)))
 			{
-				ReturnBool = true;
+				Contains = true;
 			}
 			
-			return ReturnBool;
+			return Contains;
 		}
 	}
 	

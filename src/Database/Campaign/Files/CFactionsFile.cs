@@ -56,14 +56,14 @@ namespace Sh3Gen2.Database.Campaign.Files
 		{
 			get
 			{
-				XmlNode faction_nodes = getNode(XPath_Factions);
-				if (faction_nodes == null)
+				XmlNode factions_node = getNode(XPath_Factions);
+				if (factions_node == null)
 					return new CFactions();
 
-				XmlNodeList factions_node = getNodes(XPath_Faction);
+				XmlNodeList faction_nodes = getNodes(XPath_Faction);
 				CFactions factions = new CFactions();
 
-				foreach (XmlNode faction_node in factions_node)
+				foreach (XmlNode faction_node in faction_nodes)
 				{
 					string key = ((XmlElement)faction_node).GetAttribute(Tag_Key);
 					if (key == "") throw new Exception();
@@ -94,8 +94,8 @@ namespace Sh3Gen2.Database.Campaign.Files
 				//
 				// remove any child
 				//
-				XmlNode faction_nodes = getNode(XPath_Factions);
-				if (faction_nodes != null) faction_nodes.RemoveAll();
+				XmlNode factions_node = getNode(XPath_Factions);
+				if (factions_node != null) factions_node.RemoveAll();
 
 				// construct new
 				foreach (CFaction faction in value)
@@ -122,7 +122,7 @@ namespace Sh3Gen2.Database.Campaign.Files
 					faction_node.AppendChild(sphere_node);
 
 					// append
-					faction_nodes.AppendChild(faction_node);
+					factions_node.AppendChild(faction_node);
 				}
 			}
 		}

@@ -129,8 +129,8 @@ namespace Sh3Gen2.Database.Campaign.Files
                 //
                 // remove any child of type OrderNode
                 //
-                XmlNode order_nodes = getNode(XPath_Orders);
-                if (order_nodes != null) order_nodes.RemoveAll();
+                XmlNode orders_node = getNode(XPath_Orders);
+                if (orders_node != null) orders_node.RemoveAll();
 
                 // construct new
                 foreach (CStandingOrder order in value)
@@ -181,7 +181,7 @@ namespace Sh3Gen2.Database.Campaign.Files
 
 
                     // append
-                    order_nodes.AppendChild(order_node);
+                    orders_node.AppendChild(order_node);
                 }
             }
         }

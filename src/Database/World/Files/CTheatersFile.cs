@@ -50,22 +50,22 @@ namespace Sh3Gen2.Database.World.Files
                 XmlNodeList __Theaters_NodeList = getNodes(XPath_Theater);
 
                 CTheaters Theaters = new CTheaters();
-                XmlElement __Theaters_Element;
-                String __Theaters_Key;
+                XmlElement __Theater_Element;
+                String __Theater_Key;
                 CTheater __Theater;
 				double Intelligence;      
 				XmlNode __Intelligence_Node;
                 foreach (XmlNode __Theater_Node in __Theaters_NodeList)
                 {
-                    __Theaters_Element = (XmlElement)__Theater_Node;
-                    __Theaters_Key = __Theaters_Element.GetAttribute(Tag_Key);
+                    __Theater_Element = (XmlElement)__Theater_Node;
+                    __Theater_Key = __Theater_Element.GetAttribute(Tag_Key);
 
-                    if (__Theaters_Key == "")
+                    if (__Theater_Key == "")
                     {
                         throw new Exception();
                     }
 
-                    __Theater = new CTheater(__Theaters_Key, __Theaters_Key);
+                    __Theater = new CTheater(__Theater_Key, __Theater_Key);
 						__Intelligence_Node = __Theater_Node.SelectSingleNode(Tag_Intelligence);
 						Intelligence = Double.Parse(__Intelligence_Node.InnerText, CultureInfo.InvariantCulture);
 						__Theater.IntelligenceLevel = Intelligence;
