@@ -30,28 +30,28 @@ namespace Sh3Gen2.Foundation.Containers
 		}
 		#endregion
 
-		#region Method detailAdd
+		#region Method Add
 		public int Add(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item)
 		{
 			return add(Item, Item.Key);
 		}
 		#endregion
 		
-		#region Method detailInsert
+		#region Method Insert
 		public void Insert(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item, int Index)
 		{
 			insert(Index, Item, Item.Key);
 		}
 		#endregion
 		
-		#region Method detailRemove
+		#region Method Remove
 		public void Remove(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item)
 		{
 			remove(Item);
 		}
 		#endregion
 		
-		#region Method detailItem
+		#region Method Item
 		public object Item(string Key)
 		{
 			return item(Key);
@@ -63,14 +63,14 @@ namespace Sh3Gen2.Foundation.Containers
 		}
 		#endregion
 		
-		#region Method detailContains
+		#region Method Contains
 		public bool Contains(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item)
 		{
 			return contains(Item);
 		}
 		#endregion
 
-		#region Method detailIndexOf
+		#region Method IndexOf
 		public int IndexOf(Sh3Gen2.Foundation.Containers.ISafeCollectionItem Item)
 		{
 			return indexOf(Item);

@@ -13,14 +13,14 @@ namespace Sh3Gen2.Foundation.Containers
 		public CSortedCollection(){}
 		#endregion
 
-		#region Method detailGetKeyList
+		#region Method GetKeyList
 		public System.Collections.IList GetKeyList()
 		{
 			return m_List.GetKeyList();
 		}
 		#endregion
 
-		#region Method detailRemoveAtKey
+		#region Method RemoveAtKey
 		public void RemoveAtKey(string Key)
 		{
 			int index = (int)m_List[Key];
@@ -32,7 +32,7 @@ namespace Sh3Gen2.Foundation.Containers
 		}
 		#endregion
 		
-		#region Method detailRemoveAtIndex
+		#region Method RemoveAtIndex
 		public void RemoveAtIndex(int Index)
 		{
 			m_List.RemoveAt(m_List.IndexOfValue(Index));
@@ -42,14 +42,14 @@ namespace Sh3Gen2.Foundation.Containers
 		}
 		#endregion
 
-		#region Method detailIndexOf
+		#region Method IndexOf
 		public int IndexOf(string Key)
 		{
 			return List.IndexOf(List[(int)m_List[Key]]);
 		}
 		#endregion
 		
-		#region Methods detailDecreaseItems detailIncreaseItems
+		#region Methods decrease increase
 		private void decrease(int Index)
 		{
 			System.Collections.IList values = m_List.GetValueList();
@@ -77,7 +77,7 @@ namespace Sh3Gen2.Foundation.Containers
 		}
 		#endregion
 		
-		#region Method protectedAdd
+		#region Method add
 		protected int add(object Item, string Key)
 		{
 			m_List.Add(Key, List.Count);
@@ -87,7 +87,7 @@ namespace Sh3Gen2.Foundation.Containers
 		}
 		#endregion
 		
-		#region Method protectedInsert
+		#region Method insert
 		protected void insert(int Index, object Item, string Key)
 		{
 			// a key already held throws here, before any index moves
@@ -98,7 +98,7 @@ namespace Sh3Gen2.Foundation.Containers
 		}
 		#endregion
 		
-		#region Method protectedRemove
+		#region Method remove
 		protected void remove(object Item)
 		{
 			int index = List.IndexOf(Item);
@@ -110,21 +110,21 @@ namespace Sh3Gen2.Foundation.Containers
 		}
 		#endregion
 
-		#region Method protectedIndexOf
+		#region Method indexOf
 		protected int indexOf(object Item)
 		{
 			return List.IndexOf(Item);
 		}
 		#endregion
 		
-		#region Method protectedContains
+		#region Method contains
 		protected bool contains(object Item)
 		{
 			return List.Contains(Item);
 		}
 		#endregion
 
-		#region Method protectedItem
+		#region Method item
 		protected object item(string Key)
 		{
 			return List[(int)m_List[Key]];
